@@ -5,6 +5,8 @@ using System.Windows.Forms;
 using System.Diagnostics;
 using System.Threading;
 
+using SharpSvn;
+
 namespace iDAM.Tree
 {
     /// <summary>
@@ -463,22 +465,22 @@ namespace iDAM.Tree
                 // The work root may or may not end in '\'. Directory WorkPath values come from
                 // Directory.GetDirectories, which gives no trailing '\', so one is always appended
                 // there.
-                if (workFileName[workFileName.Length - 1] != '\\')
+                if (workFileName[workFileName.Length - 1] != Path.DirectorySeparatorChar)
                 {
-                    workFileName += '\\';
+                    workFileName += Path.DirectorySeparatorChar;
                 }
                 workFileName += Path.GetFileName(copyFileName);
             }
             else if (nodeInfo.RepositoryType == RepositoryType.Directory)
             {
                 workFileName = nodeInfo.WorkPath;
-                workFileName += '\\';
+                workFileName += Path.DirectorySeparatorChar;
                 workFileName += Path.GetFileName(copyFileName);
             }
             else
             {
                 workFileName = Path.GetDirectoryName(nodeInfo.WorkPath);
-                workFileName += '\\';
+                workFileName += Path.DirectorySeparatorChar;
                 workFileName += Path.GetFileName(copyFileName);
             }
 
@@ -585,22 +587,22 @@ namespace iDAM.Tree
             if (nodeInfo.RepositoryType == RepositoryType.Root)
             {
                 workDirectoryName = rEdit.WorkPath;
-                if (workDirectoryName[workDirectoryName.Length - 1] != '\\')
+                if (workDirectoryName[workDirectoryName.Length - 1] != Path.DirectorySeparatorChar)
                 {
-                    workDirectoryName += '\\';
+                    workDirectoryName += Path.DirectorySeparatorChar;
                 }
                 workDirectoryName += Path.GetFileName(copyDirectoryName);
             }
             else if (nodeInfo.RepositoryType == RepositoryType.Directory)
             {
                 workDirectoryName = nodeInfo.WorkPath;
-                workDirectoryName += '\\';
+                workDirectoryName += Path.DirectorySeparatorChar;
                 workDirectoryName += Path.GetFileName(copyDirectoryName);
             }
             else
             {
                 workDirectoryName = Path.GetDirectoryName(nodeInfo.WorkPath);
-                workDirectoryName += '\\';
+                workDirectoryName += Path.DirectorySeparatorChar;
                 workDirectoryName += Path.GetFileName(copyDirectoryName);
             }
 
@@ -624,9 +626,9 @@ namespace iDAM.Tree
             SetRepositoryExpand(rEdit.Node, expand);
             // Directory keys in TreeTable end with '\', as AddTreeRepositoryFormTable shows. The
             // separator is appended so the path matches the key form the lookup uses.
-            if (workDirectoryName[workDirectoryName.Length - 1] != '\\')
+            if (workDirectoryName[workDirectoryName.Length - 1] != Path.DirectorySeparatorChar)
             {
-                workDirectoryName += '\\';
+                workDirectoryName += Path.DirectorySeparatorChar;
             }
             this.SetRepositoryParentExpand_WorkPath(rEdit.Node, workDirectoryName);
             this.SetRepositoryParentSelect_WorkPath(rEdit.Node, workDirectoryName);
@@ -674,9 +676,9 @@ namespace iDAM.Tree
             if (nodeInfo.RepositoryType == RepositoryType.Root)
             {
                 NewDirectoryName = rEdit.WorkPath;
-                if (NewDirectoryName[NewDirectoryName.Length - 1] != '\\')
+                if (NewDirectoryName[NewDirectoryName.Length - 1] != Path.DirectorySeparatorChar)
                 {
-                    NewDirectoryName += '\\';
+                    NewDirectoryName += Path.DirectorySeparatorChar;
                 }
             }
             else if (nodeInfo.RepositoryType == RepositoryType.Directory)
@@ -690,9 +692,9 @@ namespace iDAM.Tree
 
             // The base path is given a trailing '\' before the dialog's name is appended. This
             // avoids joining "C:\w\a" and "new" into "C:\w\anew".
-            if (NewDirectoryName[NewDirectoryName.Length - 1] != '\\')
+            if (NewDirectoryName[NewDirectoryName.Length - 1] != Path.DirectorySeparatorChar)
             {
-                NewDirectoryName += '\\';
+                NewDirectoryName += Path.DirectorySeparatorChar;
             }
 
             frmRepositoryCreateDirectory frm = new frmRepositoryCreateDirectory();
@@ -707,9 +709,9 @@ namespace iDAM.Tree
                 return true;
             }
 
-            if (NewDirectoryName[NewDirectoryName.Length - 1] != '\\')
+            if (NewDirectoryName[NewDirectoryName.Length - 1] != Path.DirectorySeparatorChar)
             {
-                NewDirectoryName += '\\';
+                NewDirectoryName += Path.DirectorySeparatorChar;
             }
 
             // A false result here is reported by the caller as the folder already existing.
@@ -731,9 +733,9 @@ namespace iDAM.Tree
             rEdit.Node.Nodes.Clear();
             this.AddTreeRepositoryFormTable(rEdit.Node, rEdit.WorkPath, rEdit.TreeTable);
             SetRepositoryExpand(rEdit.Node, expand);
-            if (NewDirectoryName[NewDirectoryName.Length - 1] != '\\')
+            if (NewDirectoryName[NewDirectoryName.Length - 1] != Path.DirectorySeparatorChar)
             {
-                NewDirectoryName += '\\';
+                NewDirectoryName += Path.DirectorySeparatorChar;
             }
             this.SetRepositoryParentExpand_WorkPath(rEdit.Node, NewDirectoryName);
             // Unlike the add methods, the new folder itself is selected, not its parent path.
@@ -923,9 +925,9 @@ namespace iDAM.Tree
             if (nodeInfo.Name.CompareTo(NewName) != 0)
             {
                 string NewPath = Path.GetDirectoryName(nodeInfo.WorkPath);
-                if (NewPath[NewPath.Length - 1] != '\\')
+                if (NewPath[NewPath.Length - 1] != Path.DirectorySeparatorChar)
                 {
-                    NewPath += '\\';
+                    NewPath += Path.DirectorySeparatorChar;
                 }
                 NewPath += NewName;
 
@@ -934,13 +936,13 @@ namespace iDAM.Tree
                 // Directory paths get a trailing '\' to match the key form used in TreeTable.
                 if (nodeInfo.RepositoryType == RepositoryType.Directory)
                 {
-                    if (oldPath[oldPath.Length - 1] != '\\')
+                    if (oldPath[oldPath.Length - 1] != Path.DirectorySeparatorChar)
                     {
-                        oldPath += '\\';
+                        oldPath += Path.DirectorySeparatorChar;
                     }
-                    if (newPath[newPath.Length - 1] != '\\')
+                    if (newPath[newPath.Length - 1] != Path.DirectorySeparatorChar)
                     {
-                        newPath += '\\';
+                        newPath += Path.DirectorySeparatorChar;
                     }
                 }
 
@@ -1003,9 +1005,9 @@ namespace iDAM.Tree
             string path;
             Name = Path.GetFileName(OldNodeInfo.WorkPath);
             path = ParentNodeInfo.WorkPath;
-            if (path[path.Length - 1] != '\\')
+            if (path[path.Length - 1] != Path.DirectorySeparatorChar)
             {
-                path += '\\';
+                path += Path.DirectorySeparatorChar;
             }
             path += Name;
 
@@ -1013,13 +1015,13 @@ namespace iDAM.Tree
             string newPath = path;
             if (OldNodeInfo.RepositoryType == RepositoryType.Directory)
             {
-                if (oldPath[oldPath.Length - 1] != '\\')
+                if (oldPath[oldPath.Length - 1] != Path.DirectorySeparatorChar)
                 {
-                    oldPath += '\\';
+                    oldPath += Path.DirectorySeparatorChar;
                 }
-                if (newPath[newPath.Length - 1] != '\\')
+                if (newPath[newPath.Length - 1] != Path.DirectorySeparatorChar)
                 {
-                    newPath += '\\';
+                    newPath += Path.DirectorySeparatorChar;
                 }
             }
 
@@ -1239,9 +1241,9 @@ namespace iDAM.Tree
             nodeInfo.Url += nodeInfo.Name;
 
             nodeInfo.WorkPath = ParentNodeInfo.WorkPath;
-            if (nodeInfo.WorkPath[nodeInfo.WorkPath.Length - 1] != '\\')
+            if (nodeInfo.WorkPath[nodeInfo.WorkPath.Length - 1] != Path.DirectorySeparatorChar)
             {
-                nodeInfo.WorkPath += '\\';
+                nodeInfo.WorkPath += Path.DirectorySeparatorChar;
             }
             nodeInfo.WorkPath += nodeInfo.Name;
 
@@ -1280,9 +1282,9 @@ namespace iDAM.Tree
                 foreach (string directory in direc)
                 {
                     p = directory;
-                    if (p[p.Length - 1] != '\\')
+                    if (p[p.Length - 1] != Path.DirectorySeparatorChar)
                     {
-                        p += '\\';
+                        p += Path.DirectorySeparatorChar;
                     }
 
                     // Only entries present in the table are shown. Entries marked "Delete" or
@@ -1359,6 +1361,54 @@ namespace iDAM.Tree
         /// <param name="path"></param>
         private void AddTreeRepositoryData(TreeNode node, string path)
         {
+            TreeNodeInfo nodeInfoParent = (TreeNodeInfo)node.Tag;
+            try
+            {
+                using (SvnClient client = new SvnClient())
+                {
+                    // The listed folder itself comes first, with BaseUri equal to EntryUri, and is
+                    // not added as its own child.
+                    client.List(new Uri(path), delegate (object sender, SvnListEventArgs le)
+                    {
+                        if ((le.Name.Length == 0) || le.BaseUri.Equals(le.EntryUri))
+                        {
+                            return;
+                        }
+
+                        TreeNodeInfo nodeInfo = new TreeNodeInfo();
+                        nodeInfo.NodeType = NodeType.Repository;
+                        if (le.Entry.NodeKind == SvnNodeKind.Directory)
+                        {
+                            nodeInfo.RepositoryType = RepositoryType.Directory;
+                        }
+                        else
+                        {
+                            nodeInfo.RepositoryType = RepositoryType.File;
+                        }
+                        nodeInfo.Name = le.Name;
+                        nodeInfo.Image = GetImageNameDefault();
+                        nodeInfo.Url = nodeInfoParent.Url;
+                        if (nodeInfoParent.Url[nodeInfoParent.Url.Length - 1] != '/')
+                        {
+                            nodeInfo.Url += '/';
+                        }
+                        nodeInfo.Url += le.Name;
+                        nodeInfo.RepositoryMode = RepositoryMode.None;
+
+                        TreeNode setNode = new TreeNode();
+                        this.SetTreeNodeInfo(setNode, nodeInfo);
+                        node.Nodes.Add(setNode);
+                        if (nodeInfo.RepositoryType == RepositoryType.Directory)
+                        {
+                            this.AddTreeRepositoryData(setNode, nodeInfo.Url);
+                        }
+                    });
+                }
+            }
+            catch
+            {
+                MsgBox.Show(this, "一覧の取得できません", "データ置き場", MessageBoxButtons.OK, MessageBoxIcon.Warning);
+            }
         }
 
         /// <summary>
@@ -1734,7 +1784,7 @@ namespace iDAM.Tree
                 return;
             }
 
-            this.Nodes.Remove(s);
+            s.Remove();
 
             // The node is reinserted one place earlier in its own collection.
             collection.Insert(index - 1, s);
@@ -1824,7 +1874,7 @@ namespace iDAM.Tree
                 return;
             }
 
-            this.Nodes.Remove(s);
+            s.Remove();
 
             collection.Insert(index + 1, s);
             this.SelectedNode = s;
@@ -1930,7 +1980,7 @@ namespace iDAM.Tree
             TreeNode s = new TreeNode();
             s = this.SelectedNode;
 
-            this.Nodes.Remove(s);
+            s.Remove();
 
             collection.Add(s);
             this.SelectedNode = s;
@@ -2006,7 +2056,7 @@ namespace iDAM.Tree
             TreeNode s = new TreeNode();
             s = this.SelectedNode;
 
-            this.Nodes.Remove(s);
+            s.Remove();
 
             collection.Add(s);
             this.SelectedNode = s;

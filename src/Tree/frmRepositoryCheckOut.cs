@@ -530,11 +530,11 @@ namespace iDAM.Tree
             }
             catch
             {
-                // Exceptions are caught here, so RunWorkerCompleted sees no error. Note that Close
-                // is called from the worker thread.
+                // The exception is passed on, so RunWorkerCompleted sees it in e.Error, keeps
+                // m_Result false and closes the form on the UI thread.
                 m_DoWork = false;
                 m_Result = false;
-                Close();
+                throw;
             }
         }
 

@@ -142,9 +142,9 @@ namespace iDAM.Tree
 				// 実行終了
 				m_DoWork = false;
 				m_Result = false;
-				// The exception is swallowed here, so RunWorkerCompleted sees e.Error as null and
-				// enables OK and sets m_Result to true even after a failed commit.
-				Close();
+				// The exception is passed on, so RunWorkerCompleted sees it in e.Error, keeps
+				// m_Result false and closes the form on the UI thread.
+				throw;
 			}
 		}
 

@@ -202,6 +202,6 @@ namespace iDAM.Tree
         private System.Windows.Forms.Button btnOK;
         private System.Windows.Forms.ComboBox cmbLogLimit;
         private System.Windows.Forms.Label label1;
-        private System.Windows.Forms.Label label2;
+        protected System.Windows.Forms.Label label2;
     }
 }

@@ -488,19 +488,7 @@ namespace iDAM.Tree {
 				if (dgvLog.Rows.Count == 0) {
 					return false;
 				}
-				using (SvnClient c = new SvnClient()) {
-					SvnUriTarget t = new SvnUriTarget(new Uri(ParentUrl));
-					SvnUpdateResult u;
-					c.CheckOut(t, WorkPath, out u);
-					// The checkout lands on the head revision, so a merge of the range from head
-					// back to ExportRevision rolls the working copy back to the selected revision.
-					if (u.Revision != ExportRevision) {
-						c.Merge(WorkPath, t, new SvnRevisionRange(u.Revision, ExportRevision));
-					}
-					// Removes version-control metadata so only the exported files stay in
-					// WorkPath.
-					HelpLib.DeleteSVNFile(WorkPath);
-				}
+				Export(ParentUrl, WorkPath, ExportRevision);
 			} catch {
 				MsgBox.Show(this,
 					"出力ができません",
@@ -511,6 +499,24 @@ namespace iDAM.Tree {
 			}
 
 			return true;
+		}
+
+		/// <summary>
+		/// Writes the files of url at revision into path, without .svn folders.
+		/// </summary>
+		public static void Export(string url, string path, long revision) {
+			using (SvnClient c = new SvnClient()) {
+				SvnUriTarget t = new SvnUriTarget(new Uri(url));
+				SvnUpdateResult u;
+				c.CheckOut(t, path, out u);
+				// The checkout lands on the head revision, so a merge of the range from head
+				// back to revision rolls the working copy back to the selected revision.
+				if (u.Revision != revision) {
+					c.Merge(path, t, new SvnRevisionRange(u.Revision, revision));
+				}
+				// Removes version-control metadata so only the exported files stay in path.
+				HelpLib.DeleteSVNFile(path);
+			}
 		}
 
 		/// <summary>
