@@ -108,5 +108,47 @@ namespace iDAM.Tests
                     Directory.Delete(licenceFolder);
             }
         }
+    
+        [Fact]
+        public void SettingsAreShownStoredOnOkAndKeptOnCancelAndVersionOpens()
+        {
+            Ui.Run(() =>
+            {
+                SettingData first = new SettingData();
+                first.WorkPath = "/first";
+                Assert.True(first.Write());
+                frmMain form = new frmMain();
+                form.Show();
+                ClickMenu(form, "設定");
+                ClickMenu(form, "設定");
+                SettingData stored = new SettingData();
+                Assert.True(stored.Read());
+                Assert.Equal("/second", stored.WorkPath);
+                Assert.False(stored.DeleteMessageFlg);
+                ClickMenu(form, "バージョン情報");
+                form.Dispose();
+            },
+                Ui.Fill(f =>
+                {
+                    Assert.Equal("/first", Ui.Find<TextBox>(f, "txtWorkPath").Text);
+                    Assert.True(Ui.Find<CheckBox>(f, "chkDeleteMessage").Checked);
+                    Ui.Find<TextBox>(f, "txtWorkPath").Text = "/second";
+                    Ui.Find<CheckBox>(f, "chkDeleteMessage").Checked = false;
+                }),
+                f =>
+                {
+                    Assert.Equal("/second", Ui.Find<TextBox>(f, "txtWorkPath").Text);
+                    Ui.Find<TextBox>(f, "txtWorkPath").Text = "/third";
+                    f.DialogResult = DialogResult.Cancel;
+                    return true;
+                },
+                f =>
+                {
+                    Assert.StartsWith("バージョン 1.0.0", Ui.Find<Label>(f, "lblVersion").Text);
+                    Ui.Find<Button>(f, "btnOK").PerformClick();
+                    return true;
+                });
+            Assert.Equal(new[] { "設定", "設定", "バージョン情報" }, Ui.Seen);
+        }
     }
 }

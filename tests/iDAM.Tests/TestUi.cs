@@ -21,7 +21,8 @@ namespace iDAM.Tests
     static class Ui
     {
         static readonly Control s_Marshal;
-        static readonly Queue<Func<Form, bool?>> s_Answers = new Queue<Func<Form, bool?>>();
+        static readonly List<Func<Form, bool?>> s_Answers = new List<Func<Form, bool?>>();
+        static bool s_Posted;
         static Form s_Handled;
         static DateTime s_UnexpectedSince = DateTime.MaxValue;
         static int s_TempCount;
@@ -76,7 +77,7 @@ namespace iDAM.Tests
                 Seen.Clear();
                 s_Answers.Clear();
                 foreach (Func<Form, bool?> answer in answers)
-                    s_Answers.Enqueue(answer);
+                    s_Answers.Add(answer);
                 try { body(); }
                 catch (Exception e) { error = e; }
             });
@@ -87,6 +88,8 @@ namespace iDAM.Tests
 
         static void Tick()
         {
+            if (s_Posted)
+                return;
             Form top = null;
             foreach (Form f in new List<Form>(OpenForms()))
                 if (f.Modal && f.Visible && !f.IsDisposed)
@@ -107,27 +110,38 @@ namespace iDAM.Tests
                 return;
             }
             s_UnexpectedSince = DateTime.MaxValue;
-            string description = Describe(top);
-            bool? result;
-            try
+            Func<Form, bool?> answer = s_Answers[0];
+            s_Answers.RemoveAt(0);
+            // The answer runs outside the timer, so that a dialog it opens in turn (a refusal
+            // shown while closing) is answered by the next one.
+            s_Posted = true;
+            s_Marshal.BeginInvoke((MethodInvoker)delegate
             {
-                result = s_Answers.Peek()(top);
-            }
-            catch (Exception e)
-            {
-                // An answer that does not fit the dialog: noted, and the dialog cancelled.
-                Seen.Add("error: " + description + ": " + e.Message);
-                top.DialogResult = DialogResult.Cancel;
-                result = true;
-            }
-            if (result == null)
-                return;
-            s_Answers.Dequeue();
-            if (result == true)
-            {
+                s_Posted = false;
+                Form previous = s_Handled;
                 s_Handled = top;
-                Seen.Add(description);
-            }
+                int seen = Seen.Count;
+                Seen.Add(Describe(top));
+                bool? result;
+                try
+                {
+                    result = answer(top);
+                }
+                catch (Exception e)
+                {
+                    // An answer that does not fit the dialog: noted, and the dialog cancelled.
+                    Seen[seen] = "error: " + Seen[seen] + ": " + e.Message;
+                    top.DialogResult = DialogResult.Cancel;
+                    result = true;
+                }
+                if (result != true)
+                {
+                    Seen.RemoveAt(seen);
+                    s_Handled = previous;
+                }
+                if (result == null)
+                    s_Answers.Insert(0, answer);
+            });
         }
 
         static IEnumerable<Form> OpenForms()
