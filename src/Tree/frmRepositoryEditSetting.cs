@@ -140,7 +140,8 @@ namespace iDAM.Tree
             if(dgvLog.CurrentCell == null) return ; 
 
             DataGridViewRow Row = dgvLog.Rows[dgvLog.CurrentCell.RowIndex];
-            strRevision = Row.Cells[0].Value.ToString();
+            // Under Mono a row being added is already current before its values are set.
+            strRevision = Convert.ToString(Row.Cells[0].Value);
 
             if(strRevision.Length == 0)return;
 

@@ -427,7 +427,8 @@ namespace iDAM.Tree {
 				return;
 			}
 			DataGridViewRow drow = dgvLog.Rows[dgvLog.CurrentCell.RowIndex];
-			string revision = drow.Cells[0].Value.ToString();
+			// Under Mono a row being added is already current before its values are set.
+			string revision = Convert.ToString(drow.Cells[0].Value);
 			if (revision.Length == 0) {
 				return;
 			}

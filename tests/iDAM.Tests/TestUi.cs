@@ -72,7 +72,7 @@ namespace iDAM.Tests
         public static void Run(Action body, params Func<Form, bool?>[] answers)
         {
             Exception error = null;
-            s_Marshal.Invoke((MethodInvoker)delegate
+            IAsyncResult run = s_Marshal.BeginInvoke((MethodInvoker)delegate
             {
                 Seen.Clear();
                 s_Answers.Clear();
@@ -81,6 +81,8 @@ namespace iDAM.Tests
                 try { body(); }
                 catch (Exception e) { error = e; }
             });
+            if (!run.AsyncWaitHandle.WaitOne(TimeSpan.FromMinutes(2)))
+                throw new TimeoutException("the test did not end; seen: " + string.Join(" | ", Seen));
             if (error != null)
                 ExceptionDispatchInfo.Capture(error).Throw();
             Assert.True(s_Answers.Count == 0, "a dialog that was expected did not appear; seen: " + string.Join(" | ", Seen));
