@@ -129,6 +129,7 @@ namespace SharpSvn
             return true;
         }
 
+        private static readonly string Root = Path.GetPathRoot(Path.GetTempPath());
         private static readonly Regex CommitLine = new Regex(@"^(Adding|Deleting|Sending|Replacing) +(?:\(bin\) +)?(.+)$");
         private static readonly Regex UpdateLine = new Regex(@"^([ADUCGER ]{4}) (\S.*)$");
 
@@ -162,7 +163,7 @@ namespace SharpSvn
                         : status == "D" ? SvnNotifyAction.UpdateDelete : SvnNotifyAction.UpdateUpdate;
                 }
                 if (Notify != null)
-                    Notify(this, new SvnNotifyEventArgs(Path.GetFullPath(path), action));
+                    Notify(this, new SvnNotifyEventArgs(Path.GetFullPath(Path.Combine(Root, path)), action));
             }
         }
 
@@ -198,6 +199,8 @@ namespace SharpSvn
             ProcessStartInfo psi = new ProcessStartInfo("svn", commandLine.ToString());
             psi.UseShellExecute = false;
             psi.CreateNoWindow = true;
+            // svn prints the paths it notifies relative to the folder it runs in.
+            psi.WorkingDirectory = Root;
             psi.RedirectStandardOutput = true;
             psi.RedirectStandardError = true;
             psi.StandardOutputEncoding = Encoding.UTF8;

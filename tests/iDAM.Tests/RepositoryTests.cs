@@ -121,6 +121,7 @@ namespace iDAM.Tests
             File.WriteAllText(Path.Combine(outside, "added.txt"), "added");
             Directory.CreateDirectory(Path.Combine(outside, "newdir"));
             File.WriteAllText(Path.Combine(outside, "newdir", "inner.txt"), "inner");
+            string[] committed = null;
             Ui.Run(() =>
             {
                 TreeViewEx tree = Ui.NewTree();
@@ -165,7 +166,15 @@ namespace iDAM.Tests
             },
                 Store("置き場", url), Ui.Done, Named("made"),
                 f => { ((CheckedListBox)Ui.Find<CheckedListBox>(f, "clbPath")).SetItemChecked(0, true); f.DialogResult = DialogResult.OK; return true; },
-                Named("保存のテスト"), Ui.Done);
+                Named("保存のテスト"), f =>
+                {
+                    DataGridView list = Ui.Find<DataGridView>(f, "dgvList");
+                    committed = Enumerable.Range(0, list.RowCount).Select(i => list[0, i].Value + " " + list[1, i].Value).ToArray();
+                    return Ui.Done(f);
+                });
+
+            Assert.Contains("追加済 added.txt", committed);
+            Assert.Contains("削除済 old.txt", committed);
 
             Assert.Equal(new[] { "added.txt", "found.txt", "made/", "readme2.txt", "src/", "src/lib/", "src/lib/a.cs", "src/lib/main.cs", "src/newdir/", "src/newdir/inner.txt" },
                 Svn.List(url));
