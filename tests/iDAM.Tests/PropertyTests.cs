@@ -161,6 +161,9 @@ namespace iDAM.Tests
             string folderOut = Path.Combine(home, "folder");
             Directory.CreateDirectory(storeOut);
             Directory.CreateDirectory(folderOut);
+            // A working copy of another repository: svn refuses to check out into it.
+            string busy = Path.Combine(home, "busy");
+            Svn.Run("svn", "checkout -q " + Svn.CreateRepository("other.txt") + " \"" + busy + "\"");
             try
             {
                 Ui.Run(() =>
@@ -174,9 +177,13 @@ namespace iDAM.Tests
                 },
                     RepositoryTests.Store("置き場", url),
                     f => { SelectRevision(f, "1"); f.DialogResult = DialogResult.OK; return true; },
+                    Ui.ChooseFolder(busy),
+                    Ui.Press(DialogResult.OK),
+                    Ui.Press(DialogResult.OK),
                     Ui.ChooseFolder(storeOut),
                     Ui.Press(DialogResult.OK),
                     Ui.ChooseFolder(folderOut));
+                Assert.Contains("出力ができません", Ui.Seen);
                 Assert.Equal(new[] { "a.txt", "gone.txt" }, Directory.GetFileSystemEntries(storeOut).Select(Path.GetFileName).OrderBy(n => n));
                 Assert.Equal("a.txt", File.ReadAllText(Path.Combine(storeOut, "a.txt")));
                 Assert.Equal(new[] { "y.txt" }, Directory.GetFileSystemEntries(folderOut).Select(Path.GetFileName));

@@ -164,7 +164,7 @@ namespace iDAM.Tests
                 Assert.Equal(10, Texts(store).Count);
                 Ui.Close(tree);
             },
-                Store("置き場", url), Ui.Done, Named("made"),
+                Store("置き場", url), Ui.Done, Named(""), Ui.Press(DialogResult.OK), Named("made"),
                 f => { ((CheckedListBox)Ui.Find<CheckedListBox>(f, "clbPath")).SetItemChecked(0, true); f.DialogResult = DialogResult.OK; return true; },
                 Named("保存のテスト"), f =>
                 {
@@ -173,6 +173,7 @@ namespace iDAM.Tests
                     return Ui.Done(f);
                 });
 
+            Assert.Contains("フォルダ名を入力してください", Ui.Seen);
             Assert.Contains("追加済 added.txt", committed);
             Assert.Contains("削除済 old.txt", committed);
 

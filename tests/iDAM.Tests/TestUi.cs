@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Diagnostics;
 using System.IO;
+using System.Linq;
 using System.Reflection;
 using System.Runtime.ExceptionServices;
 using System.Threading;
@@ -202,11 +203,8 @@ namespace iDAM.Tests
         {
             return f =>
             {
-                foreach (Control c in f.Controls)
-                {
-                    if (c.GetType().Name == "FolderBrowserTreeView")
-                        c.GetType().GetProperty("SelectedPath").SetValue(c, path, null);
-                }
+                Control tree = f.Controls.Cast<Control>().First(c => c.GetType().Name == "FolderBrowserTreeView");
+                tree.GetType().GetProperty("SelectedPath").SetValue(tree, path, null);
                 ButtonOf(f, "OK").PerformClick();
                 return true;
             };
