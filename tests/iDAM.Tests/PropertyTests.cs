@@ -75,6 +75,13 @@ namespace iDAM.Tests
             Assert.Equal(new[] { "データ置き場の追加", "a.txt", "表示数が不正です", "起動ができません", "プレビューが表示できません", "pic.png" }, Ui.Seen);
         }
 
+        static string CommandLine(string process)
+        {
+            try { return File.ReadAllText(Path.Combine(process, "cmdline")); }
+            catch (IOException) { return ""; }
+            catch (System.UnauthorizedAccessException) { return ""; }
+        }
+
         [Fact]
         public void CompareStartsTheToolWithTheChosenRevisionAndTheEditedFile()
         {
@@ -100,13 +107,11 @@ namespace iDAM.Tests
                     for (int i = 0; i < 50 && started == null; i++)
                     {
                         System.Threading.Thread.Sleep(100);
-                        started = Directory.GetDirectories("/proc").Select(p => Path.Combine(p, "cmdline"))
-                            .Where(File.Exists).Select(c => { try { return File.ReadAllText(c); } catch (IOException) { return ""; } })
-                            .FirstOrDefault(c => c.Contains("FileDiff.exe"));
+                        started = Directory.GetDirectories("/proc").FirstOrDefault(p => CommandLine(p).Contains("FileDiff.exe"));
                     }
                     Assert.NotNull(started);
-                    Assert.Contains("main.cs", started);
-                    Svn.Run("pkill", "-f FileDiff.exe");
+                    Assert.Contains("main.cs", CommandLine(started));
+                    System.Diagnostics.Process.GetProcessById(int.Parse(Path.GetFileName(started))).Kill();
                     f.Close();
                     return true;
                 });
