@@ -5,7 +5,7 @@ using System.Collections.Generic;
 
 namespace SharpSvn
 {
-    public enum SvnNodeKind { None, File, Directory }
+    public enum SvnNodeKind { File, Directory }
 
     public enum SvnNotifyAction { UpdateAdd, UpdateDelete, UpdateUpdate, CommitAdded, CommitDeleted, CommitModified, CommitReplaced }
 
@@ -34,7 +34,6 @@ namespace SharpSvn
 
     public class SvnLogArgs
     {
-        public SvnLogArgs() { End = 0; Limit = 0; }
         public long End { get; set; }
         public int Limit { get; set; }
     }
