@@ -244,12 +244,6 @@ namespace iDAM.Tests
             return null;
         }
 
-        /// <summary>A private field of the program's forms (menus, popups).</summary>
-        public static T Field<T>(object owner, string name)
-        {
-            return (T)owner.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(owner);
-        }
-
         /// <summary>A tree in a shown window, as frmMain holds it, for the jobs behind the licence check.</summary>
         public static TreeViewEx NewTree()
         {

@@ -29,11 +29,7 @@ namespace iDAM.Tests
         static TreeNode Add(TreeViewEx tree, NodeType type, string name, TreeNode under)
         {
             tree.SelectedNode = under;
-            TreeNodeInfo info = new TreeNodeInfo { NodeType = type, Name = name, Image = "デフォルト" };
-            if (under == null)
-                tree.AddSelectedNode(info);
-            else
-                tree.AddSelectedNode(info);
+            tree.AddSelectedNode(new TreeNodeInfo { NodeType = type, Name = name, Image = "デフォルト" });
             return tree.SelectedNode;
         }
 
