@@ -38,21 +38,16 @@ namespace iDAM
             desp.Key = ResizeBytesArray(bytLocalKey, desp.Key.Length);
             desp.IV = ResizeBytesArray(bytLocalKey, desp.IV.Length);
 
-            FileStream fs0 = new FileStream(Inputfname, FileMode.Open, FileAccess.Read);
-
             ICryptoTransform ict = desp.CreateDecryptor();
-            CryptoStream cs = new CryptoStream(fs0, ict, CryptoStreamMode.Read);
 
-            StreamWriter fs = new StreamWriter(Outputfname, false, Encoding.GetEncoding("UTF-8"));
-            StreamReader sr = new StreamReader(cs, Encoding.GetEncoding("UTF-8"));
-
-            fs.Write(sr.ReadToEnd());
-            fs.Flush();
-
-            sr.Close();
-            fs.Close();
-            cs.Close();
-            fs0.Close();
+            // The plain bytes are written as they are, so a file that is not UTF-8 text comes back
+            // unchanged, and every stream is closed when decryption fails.
+            using (FileStream fs0 = new FileStream(Inputfname, FileMode.Open, FileAccess.Read))
+            using (CryptoStream cs = new CryptoStream(fs0, ict, CryptoStreamMode.Read))
+            using (FileStream fs = new FileStream(Outputfname, FileMode.Create, FileAccess.Write))
+            {
+                cs.CopyTo(fs);
+            }
         }
 
         private static byte[] ResizeBytesArray(byte[] bytes, int newSize)

@@ -44,10 +44,12 @@ namespace iDAM
         private void frmMain_FormClosed(object sender, FormClosedEventArgs e)
         {
             TreeView.WriteData();
-            m_SettingData.FormWidth = Size.Width;
-            m_SettingData.FormHeight = Size.Height;
-            m_SettingData.FormLocationX = DesktopLocation.X;
-            m_SettingData.FormLocationY = DesktopLocation.Y;
+            // A minimized window keeps the size and place it will be restored to.
+            Rectangle bounds = (WindowState == FormWindowState.Minimized) ? RestoreBounds : new Rectangle(DesktopLocation, Size);
+            m_SettingData.FormWidth = bounds.Width;
+            m_SettingData.FormHeight = bounds.Height;
+            m_SettingData.FormLocationX = bounds.X;
+            m_SettingData.FormLocationY = bounds.Y;
             m_SettingData.Write();
         }
 

@@ -547,15 +547,15 @@ namespace iDAM.Tree
             }
             catch
             {
-                // When the copy fails, for example because the target exists, the first table
-                // entry whose file name matches case-insensitively is overwritten instead. No
+                // When the copy fails, for example because the target exists, the table entry
+                // whose path matches the target case-insensitively is overwritten instead. No
                 // state change is recorded on this path.
-                string fname = Path.GetFileName(destName);
+                string fname = destName;
                 string tmpStr;
                 string snameR = "";
                 foreach (string name in m_TreeTable.Keys)
                 {
-                    tmpStr = Path.GetFileName(name);
+                    tmpStr = name;
                     if (StringComparer.CurrentCultureIgnoreCase.Compare(fname, tmpStr) == 0)
                     {
                         snameR = name;
@@ -655,10 +655,10 @@ namespace iDAM.Tree
                 // A state of this kind is a prefix followed by the old Work path. A rename onto a
                 // key that already exists goes ahead only if it moves back to the recorded name
                 // and that name is a checked-out file.
-                if (State.Length > 16)
+                if (State.Length > 17)
                 {
-                    tmpState = State.Substring(0, 16);
-                    tmpName = State.Substring(16);
+                    tmpState = State.Substring(0, 17);
+                    tmpName = State.Substring(17);
                     if (tmpState.CompareTo("ReNameDirRootNew:") == 0 || tmpState.CompareTo("ReNameDirFileNew:") == 0 || tmpState.CompareTo("ReNameFileNew___:") == 0)
                     {
                         if (tmpName.CompareTo(NewName) != 0)
@@ -818,10 +818,11 @@ namespace iDAM.Tree
                         }
 
                         State = m_TreeTable[tmpOldName];
-                        if (State.CompareTo("Add") == 0)
+                        // An added or deleted entry keeps its state under the new name.
+                        if (State.CompareTo("Add") == 0 || State.CompareTo("Delete") == 0)
                         {
                             m_TreeTable.Remove(tmpOldName);
-                            m_TreeTable[tmpNewName] = "Add";
+                            m_TreeTable[tmpNewName] = State;
                         }
                         else if (State.Length > 17)
                         {
@@ -1259,6 +1260,9 @@ namespace iDAM.Tree
             // the handlers.
             m_Watcher.Filter = "";
             m_Watcher.IncludeSubdirectories = true;
+            // The handlers run on the tree's own thread, the one that also reads and writes the
+            // table, instead of on pool threads.
+            m_Watcher.SynchronizingObject = Node.TreeView;
 
             // Add event handlers.
             m_Watcher.Created += new FileSystemEventHandler(watcher_Created);

@@ -150,6 +150,7 @@ namespace iDAM.Tree
             {
                 if (System.IO.File.Exists(Inputfname) == false)
                 {
+                    System.IO.File.Delete(Outputfname);
                     return false;
                 }
 
@@ -672,12 +673,14 @@ namespace iDAM.Tree
 
                 // FileMode.Create truncates the temporary file that GetTempFileName already
                 // created.
-                FileStream fs = new FileStream(FileName, FileMode.Create);
-                XmlTextWriter XmlTextWriter = new XmlTextWriter(fs, Encoding.UTF8);
-                XmlTextWriter.Formatting = Formatting.Indented;
+                using (FileStream fs = new FileStream(FileName, FileMode.Create))
+                {
+                    XmlTextWriter XmlTextWriter = new XmlTextWriter(fs, Encoding.UTF8);
+                    XmlTextWriter.Formatting = Formatting.Indented;
 
-                XmlDoc.Save(XmlTextWriter);
-                XmlTextWriter.Close();
+                    XmlDoc.Save(XmlTextWriter);
+                    XmlTextWriter.Close();
+                }
             }
             catch
             {

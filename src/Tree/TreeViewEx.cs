@@ -956,8 +956,9 @@ namespace iDAM.Tree
                 // Parent is not null here, because a node that passes the checks is either an
                 // EditRoot or an Edit node, which is built under a root.
                 parentNodeInfo = (TreeNodeInfo)this.SelectedNode.Parent.Tag;
-                // The node keeps its place in the tree. Only its Url and WorkPath, and those of
-                // its descendants, are rewritten under the same parent.
+                // The node keeps its place in the tree. Its Url and WorkPath, and those of its
+                // descendants, are rebuilt from the new name under the same parent.
+                nodeInfo.Name = NewName;
                 this.UpdateRepository_MoveNode(this.SelectedNode, parentNodeInfo);
             }
 
@@ -1499,6 +1500,7 @@ namespace iDAM.Tree
                             nodeInfo.Image = frm.ImageName;
                             this.SetTreeNodeInfo(this.SelectedNode, nodeInfo);
                         }
+                        frm.Dispose();
                         return;
                     }
                 case NodeType.Repository:

@@ -373,7 +373,8 @@ namespace iDAM.Tree
                         //コピー先のディレクトリ名の作成
                         string dest = destDirName + name;
                         //フォルダの中のファイルだけを再帰的にコピー
-                        CopyDirectoryRepository(dir, dest);
+                        if (!CopyDirectoryRepository(dir, dest))
+                            return false;
                     }
                 }
             }
@@ -447,7 +448,9 @@ namespace iDAM.Tree
                     ChangeMergePathToWorkPath(m_MergePathList);
 
                     //マージしたフォルダコピーする（チェックしあとを使って管理する）
-                    CopyDirectoryRepository(MergePath, WorkPath);
+                    //コピーが途中で失敗したら取得の失敗とする
+                    if (!CopyDirectoryRepository(MergePath, WorkPath))
+                        throw new IOException(WorkPath);
 
                     //最上位を消す
                     if (m_TreeTable.ContainsKey(WorkPath) == true)
@@ -503,8 +506,9 @@ namespace iDAM.Tree
                 }
                 else
                 {
-                    //作業用フォルダにコピーする
-                    CopyDirectoryRepository(CheckOutPath, WorkPath);
+                    //作業用フォルダにコピーする（途中で失敗したら取得の失敗とする）
+                    if (!CopyDirectoryRepository(CheckOutPath, WorkPath))
+                        throw new IOException(WorkPath);
 
                     //最上位を消す
                     if (m_TreeTable.ContainsKey(WorkPath) == true)

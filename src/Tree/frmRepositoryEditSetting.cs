@@ -92,8 +92,8 @@ namespace iDAM.Tree
                             le.Revision.ToString(), 
                             le.Time.ToLocalTime().ToShortDateString(),
                             le.Time.ToLocalTime().ToShortTimeString(), 
-                            le.Author.ToString(), 
-                            le.LogMessage.ToString()
+                            Convert.ToString(le.Author), 
+                            Convert.ToString(le.LogMessage)
                             });
 
                     });
@@ -128,7 +128,7 @@ namespace iDAM.Tree
 //--------------------------------------------------------------------------------------
         private void cmbLogLimit_KeyDown(object sender, KeyEventArgs e)
         {
-            if ((e.KeyCode & Keys.Enter) == Keys.Enter)
+            if (e.KeyCode == Keys.Enter)
             {
                 SetRepositoryLog();
             }

@@ -351,8 +351,8 @@ namespace iDAM.Tree {
 								le.Revision.ToString(),
 								le.Time.ToLocalTime().ToShortDateString(),
 								le.Time.ToLocalTime().ToShortTimeString(),
-								le.Author.ToString(),
-								le.LogMessage.ToString()
+								Convert.ToString(le.Author),
+								Convert.ToString(le.LogMessage)
 							};
 							dgvLog.Rows.Add(s);
 						}
@@ -415,9 +415,7 @@ namespace iDAM.Tree {
 		}
 
 		void cmbLogLimit_KeyDown(object sender, KeyEventArgs e) {
-			// Tests the bit pattern of Return rather than equality, so any key code sharing those
-			// bits also reloads the log.
-			if ((e.KeyCode & Keys.Return) == Keys.Return) {
+			if (e.KeyCode == Keys.Return) {
 				SetRepositoryLog();
 			}
 		}
@@ -620,6 +618,9 @@ namespace iDAM.Tree {
 				psi.FileName = fullname;
 				psi.UseShellExecute = true;
 				Process p = Process.Start(psi);
+				if (p != null) {
+					p.Dispose();
+				}
 			} catch {
 				MsgBox.Show(this,
 					"起動ができません",
@@ -652,6 +653,9 @@ namespace iDAM.Tree {
 				psi.Arguments = cmd;
 				psi.UseShellExecute = true;
 				Process p = Process.Start(psi);
+				if (p != null) {
+					p.Dispose();
+				}
 			} catch {
 				MsgBox.Show(this,
 					"起動ができません",

@@ -175,8 +175,9 @@ namespace SharpSvn
 
         private static string TextOf(XmlElement element, string name)
         {
+            // A revision without that property (no author, no log message) gives null.
             XmlNode node = element.SelectSingleNode(name);
-            return node == null ? "" : node.InnerText;
+            return node == null ? null : node.InnerText;
         }
 
         private static XmlDocument RunXml(params string[] arguments)

@@ -147,8 +147,13 @@ namespace iDAM.Tests
                 Assert.True(tree.Repository_SelectedNode_CreateDirectory());
                 tree.SelectedNode = Node(store, "readme.txt");
                 Assert.True(tree.Repository_SelectedNode_ReName_End("readme2.txt"));
+                Assert.Equal(Path.Combine(workRoot, "readme2.txt"), Info(tree.SelectedNode).WorkPath);
+                Assert.Equal(url + "/readme2.txt", Info(tree.SelectedNode).Url);
                 tree.SelectedNode = Node(store, "old.txt");
                 tree.SelectedNode_Delete(false);
+                // Not onto the name of a file deleted in this edit.
+                tree.SelectedNode = Node(store, "readme.txt");
+                Assert.False(tree.Repository_SelectedNode_ReName_End("old.txt"));
                 File.WriteAllText(Path.Combine(workRoot, "src", "lib", "a.cs"), "changed");
                 File.WriteAllText(Path.Combine(workRoot, "found.txt"), "found");
                 tree.SelectedNode = store;
@@ -186,6 +191,34 @@ namespace iDAM.Tests
             Assert.Contains("/src/lib/main.cs (from /src/main.cs:1)", log);
         }
     
+        [Fact]
+        public void FolderEditsKeepTheirCopiesAndDeletesWhereTheyWereMade()
+        {
+            string url = Svn.CreateRepository("same.txt", "doc/", "doc/same.txt", "doc/gone.txt");
+            string outside = Ui.TempDir("outside");
+            File.WriteAllText(Path.Combine(outside, "same.txt"), "copied");
+            Ui.Run(() =>
+            {
+                TreeViewEx tree = Ui.NewTree();
+                TreeNode store = AddStore(tree);
+                Assert.True(tree.RepositoryEditRoot_SelectedNode_Start(false, Ui.TempDir("work")));
+                // A file added over one of its name replaces that one, not another of the same name.
+                tree.SelectedNode = Node(store, "doc");
+                tree.Repository_SelectedNode_AddFile(Path.Combine(outside, "same.txt"));
+                // A file deleted in a folder stays deleted when the folder is renamed.
+                tree.SelectedNode = Node(store, "doc/gone.txt");
+                tree.SelectedNode_Delete(false);
+                tree.SelectedNode = Node(store, "doc");
+                Assert.True(tree.Repository_SelectedNode_ReName_End("doc2"));
+                tree.SelectedNode = store;
+                Assert.True(tree.RepositoryEditRoot_SelectedNode_End(true));
+                Ui.Close(tree);
+            }, Store("置き場", url), Ui.Done, Named("フォルダの変更"), Ui.Done);
+            Assert.Equal(new[] { "doc2/", "doc2/same.txt", "same.txt" }, Svn.List(url));
+            Assert.Equal("same.txt", Svn.Run("svn", "cat " + url + "/same.txt"));
+            Assert.Equal("copied", Svn.Run("svn", "cat " + url + "/doc2/same.txt"));
+        }
+
         /// <summary>A repository at revision 2: a.txt changed, b.txt added, gone.txt deleted.</summary>
         internal static string RepositoryWithHistory()
         {
@@ -203,6 +236,8 @@ namespace iDAM.Tests
         public void EditOfAnEarlierRevisionShowsThatRevisionsFiles()
         {
             string url = RepositoryWithHistory();
+            // A revision with no author is listed all the same.
+            Svn.Run("svnadmin", "delrevprop \"" + url.Substring("file://".Length) + "\" -r 1 svn:author");
             Ui.Run(() =>
             {
                 TreeViewEx tree = Ui.NewTree();

@@ -46,6 +46,17 @@ namespace iDAM.Tests
         }
 
         [Fact]
+        public void EncryptedFileIsDecryptedByteForByte()
+        {
+            string dir = Ui.TempDir("crypt");
+            byte[] data = { 0x3C, 0xFF, 0xFE, 0x00, 0x80, 0xC3, 0x28, 0x0A };
+            File.WriteAllBytes(Path.Combine(dir, "plain"), data);
+            Cryptography.EncryptFile(Path.Combine(dir, "plain"), Path.Combine(dir, "locked"), "iDAM_Lock");
+            Cryptography.DecryptFile(Path.Combine(dir, "locked"), Path.Combine(dir, "back"), "iDAM_Lock");
+            Assert.Equal(data, File.ReadAllBytes(Path.Combine(dir, "back")));
+        }
+
+        [Fact]
         public void NewTreeAsksFirstAndFileThatIsNotATreeIsRefused()
         {
             string notTree = Path.Combine(Ui.TempDir("tree"), "other.iDAIM_DATA");
