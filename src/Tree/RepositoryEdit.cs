@@ -204,9 +204,8 @@ namespace iDAM.Tree
             if (Node == null)
                 return false;
 
-            TreeNodeInfo Info = new TreeNodeInfo();
             // Node.Tag must hold a TreeNodeInfo, or the cast throws.
-            Info = (TreeNodeInfo)Node.Tag;
+            TreeNodeInfo Info = (TreeNodeInfo)Node.Tag;
 
             if (Info.NodeType != NodeType.Repository)
                 return false;
@@ -229,8 +228,7 @@ namespace iDAM.Tree
             Node.SelectedImageKey = "Repository_Edit";
             Node.ImageKey = "Repository_Edit";
 
-            TreeNodeInfo Info = new TreeNodeInfo();
-            Info = (TreeNodeInfo)Node.Tag;
+            TreeNodeInfo Info = (TreeNodeInfo)Node.Tag;
             Info.RepositoryMode = RepositoryMode.EditRoot;
             Info.WorkPath = WorkPath;
             Node.Tag = Info;
@@ -258,8 +256,7 @@ namespace iDAM.Tree
             Node.ImageKey = "RepositoryRoot";
             Node.Nodes.Clear();
 
-            TreeNodeInfo Info = new TreeNodeInfo();
-            Info = (TreeNodeInfo)Node.Tag;
+            TreeNodeInfo Info = (TreeNodeInfo)Node.Tag;
             Info.RepositoryMode = RepositoryMode.None;
             Info.WorkPath = "";
             Node.Tag = Info;
@@ -286,8 +283,7 @@ namespace iDAM.Tree
         {
             try
             {
-                TreeNodeInfo reposInfo = new TreeNodeInfo();
-                reposInfo = (TreeNodeInfo)Node.Tag;
+                TreeNodeInfo reposInfo = (TreeNodeInfo)Node.Tag;
 
                 string TopWorkPath;
                 if (Directory.Exists(WorkPath))

@@ -362,8 +362,7 @@ namespace iDAM.Tree
         #region XMlの書き込み
         public XmlElement GetTreeNodeToXmlElement(XmlDocument XmlDoc, TreeNode node)
         {
-            TreeNodeInfo info = new TreeNodeInfo();
-            info = (TreeNodeInfo)node.Tag;
+            TreeNodeInfo info = (TreeNodeInfo)node.Tag;
 
             XmlElement XmlNode = XmlDoc.CreateElement(info.GetStringType());
 
@@ -437,8 +436,7 @@ namespace iDAM.Tree
         {
             if (node.IsExpanded)
             {
-                TreeNodeInfo info = new TreeNodeInfo();
-                info = (TreeNodeInfo)node.Tag;
+                TreeNodeInfo info = (TreeNodeInfo)node.Tag;
                 if ((info.NodeType == NodeType.Repository)
                 &&  (info.RepositoryType != RepositoryType.File))
                 {
@@ -456,8 +454,7 @@ namespace iDAM.Tree
 
         public void SetRepositoryExpand(TreeNode node, Dictionary<String, String> ExpandTable)
         {
-            TreeNodeInfo info = new TreeNodeInfo();
-            info = (TreeNodeInfo)node.Tag;
+            TreeNodeInfo info = (TreeNodeInfo)node.Tag;
             if ((info.NodeType == NodeType.Repository)
                 && (info.RepositoryType != RepositoryType.File))
             {
@@ -475,8 +472,7 @@ namespace iDAM.Tree
 
         public void SetRepositoryExpand_WorkPath(TreeNode node, String ExpandWorkPath)
         {
-            TreeNodeInfo info = new TreeNodeInfo();
-            info = (TreeNodeInfo)node.Tag;
+            TreeNodeInfo info = (TreeNodeInfo)node.Tag;
             if (info.NodeType == NodeType.Repository)
             {
                 String tmpWorkPath = info.WorkPath;
@@ -509,8 +505,7 @@ namespace iDAM.Tree
 
         public void SetRepositoryParentExpand_WorkPath(TreeNode node, String ExpandWorkPath)
         {
-            TreeNodeInfo info = new TreeNodeInfo();
-            info = (TreeNodeInfo)node.Tag;
+            TreeNodeInfo info = (TreeNodeInfo)node.Tag;
             if (info.NodeType == NodeType.Repository)
             {
                 String tmpWorkPath = info.WorkPath;
@@ -545,8 +540,7 @@ namespace iDAM.Tree
 
         public void SetRepositorySelect_WorkPath(TreeNode node, String SelectWorkPath)
         {
-            TreeNodeInfo info = new TreeNodeInfo();
-            info = (TreeNodeInfo)node.Tag;
+            TreeNodeInfo info = (TreeNodeInfo)node.Tag;
             if (info.NodeType == NodeType.Repository)
             {
                 String tmpWorkPath = info.WorkPath;
@@ -576,8 +570,7 @@ namespace iDAM.Tree
 
         public void SetRepositoryParentSelect_WorkPath(TreeNode node, String SelectWorkPath)
         {
-            TreeNodeInfo info = new TreeNodeInfo();
-            info = (TreeNodeInfo)node.Tag;
+            TreeNodeInfo info = (TreeNodeInfo)node.Tag;
             if (info.NodeType == NodeType.Repository)
             {
                 String tmpWorkPath = info.WorkPath;
@@ -617,8 +610,7 @@ namespace iDAM.Tree
         {
             foreach (TreeNode node in Parentnode.Nodes)
             {
-                TreeNodeInfo info = new TreeNodeInfo();
-                info = (TreeNodeInfo)node.Tag;
+                TreeNodeInfo info = (TreeNodeInfo)node.Tag;
                 // Only repository roots are written. Their child nodes are not saved, and only the
                 // URLs of expanded, non-file repository nodes beneath them are kept as
                 // RepositoryExpand elements.
@@ -1025,8 +1017,7 @@ namespace iDAM.Tree
                 return;
             }
 
-            TreeNodeInfo selectedInfo = new TreeNodeInfo();
-            selectedInfo = (TreeNodeInfo)SelectedNode.Tag;
+            TreeNodeInfo selectedInfo = (TreeNodeInfo)SelectedNode.Tag;
 
             String path = "";
             // Shortcuts open their URL. Repository files open only in Edit mode, through their
@@ -1079,8 +1070,7 @@ namespace iDAM.Tree
             // becomes its sibling.
             Boolean bAddParent = true;
 
-            TreeNodeInfo selectedInfo = new TreeNodeInfo();
-            selectedInfo = (TreeNodeInfo)SelectedNode.Tag;
+            TreeNodeInfo selectedInfo = (TreeNodeInfo)SelectedNode.Tag;
             if (selectedInfo.NodeType == NodeType.Repository)
             {
                 MsgBox.Show(this
@@ -1107,8 +1097,7 @@ namespace iDAM.Tree
                     return;
                 }
 
-                TreeNodeInfo parentInfo = new TreeNodeInfo();
-                parentInfo = (TreeNodeInfo)SelectedNode.Parent.Tag;
+                TreeNodeInfo parentInfo = (TreeNodeInfo)SelectedNode.Parent.Tag;
                 if (parentInfo.NodeType == NodeType.Repository)
                 {
                     MsgBox.Show(this
@@ -1152,8 +1141,7 @@ namespace iDAM.Tree
             {
                 return null;
             }
-            TreeNodeInfo selectedInfo = new TreeNodeInfo();
-            selectedInfo = (TreeNodeInfo)SelectedNode.Tag;
+            TreeNodeInfo selectedInfo = (TreeNodeInfo)SelectedNode.Tag;
 
             return selectedInfo;
         }       

@@ -112,10 +112,9 @@ namespace iDAM.Tree
             /* 画面の表示を保管し、再表示にしたあと、最上位のノードを探索して
              * 画面の表示を表示させる
              */
-            TreeNode topNode = new TreeNode();
             // TopNode is saved here and restored at the end, so the visible scroll position
             // survives the rebuild below.
-            topNode = TopNode;
+            TreeNode topNode = TopNode;
 
             Dictionary<string, string> expand = new Dictionary<string, string>();
             // Expansion state is read before the children are cleared, because clearing discards
@@ -147,9 +146,8 @@ namespace iDAM.Tree
 
             /* 修正中のルートのノードを取得
              */
-            TreeNode selectNode = new TreeNode();
-            selectNode = this.SelectedNode;
-            TreeNodeInfo nodeInfo = new TreeNodeInfo ();
+            TreeNode selectNode = this.SelectedNode;
+            TreeNodeInfo nodeInfo;
             // This walks up from the selection to the nearest EditRoot ancestor. If no ancestor is
             // an EditRoot, the loop ends with nodeInfo holding the top node's info, and the check
             // below rejects it.
@@ -174,14 +172,11 @@ namespace iDAM.Tree
 
             /* リストから編集データを取得
              */
-            RepositoryEdit setRepositoryEdit = new RepositoryEdit();
-            setRepositoryEdit = null;
+            RepositoryEdit setRepositoryEdit = null;
 
-            TreeNodeInfo nodeInfo1 = new TreeNodeInfo();
             foreach (RepositoryEdit rEdit in this.m_RepositoryEditList)
             {
-                nodeInfo1 = new TreeNodeInfo();
-                nodeInfo1 = (TreeNodeInfo)rEdit.Node.Tag;
+                TreeNodeInfo nodeInfo1 = (TreeNodeInfo)rEdit.Node.Tag;
 
                 // An edit matches only when both Name and Url equal the root node's values. Two
                 // roots with the same name but different URLs stay distinct.
@@ -234,8 +229,7 @@ namespace iDAM.Tree
             /* 画面の表示を保管し、再表示にしたあと、最上位のノードを探索して
              * 画面の表示を表示させる
              */
-            TreeNode topNode = new TreeNode();
-            topNode = TopNode;
+            TreeNode topNode = TopNode;
 
             Dictionary<string, string> expand = new Dictionary<string, string>();
             GetRepositoryExpand(rEdit.Node, expand);
@@ -494,8 +488,7 @@ namespace iDAM.Tree
             /* 画面の表示を保管し、再表示にしたあと、最上位のノードを探索して
              * 画面の表示を表示させる
              */
-            TreeNode topNode = new TreeNode();
-            topNode = TopNode;
+            TreeNode topNode = TopNode;
 
             Dictionary<string, string> expand = new Dictionary<string, string>();
             GetRepositoryExpand(rEdit.Node, expand);
@@ -616,8 +609,7 @@ namespace iDAM.Tree
             /* 画面の表示を保管し、再表示にしたあと、最上位のノードを探索して
              * 画面の表示を表示させる
              */
-            TreeNode topNode = new TreeNode();
-            topNode = TopNode;
+            TreeNode topNode = TopNode;
 
             Dictionary<string, string> expand = new Dictionary<string, string>();
             GetRepositoryExpand(rEdit.Node, expand);
@@ -725,8 +717,7 @@ namespace iDAM.Tree
             /* 画面の表示を保管し、再表示にしたあと、最上位のノードを探索して
              * 画面の表示を表示させる
              */
-            TreeNode topNode = new TreeNode();
-            topNode = TopNode;
+            TreeNode topNode = TopNode;
 
             Dictionary<string, string> expand = new Dictionary<string, string>();
             GetRepositoryExpand(rEdit.Node, expand);
@@ -834,8 +825,7 @@ namespace iDAM.Tree
             /* 画面の表示を保管し、再表示にしたあと、最上位のノードを探索して
              * 画面の表示を表示させる
              */
-            TreeNode topNode = new TreeNode();
-            topNode = TopNode;
+            TreeNode topNode = TopNode;
 
             Dictionary<string, string> expand = new Dictionary<string, string>();
             GetRepositoryExpand(rEdit.Node, expand);
@@ -952,10 +942,9 @@ namespace iDAM.Tree
                 {
                     return false;
                 }
-                TreeNodeInfo parentNodeInfo = new TreeNodeInfo();
                 // Parent is not null here, because a node that passes the checks is either an
                 // EditRoot or an Edit node, which is built under a root.
-                parentNodeInfo = (TreeNodeInfo)this.SelectedNode.Parent.Tag;
+                TreeNodeInfo parentNodeInfo = (TreeNodeInfo)this.SelectedNode.Parent.Tag;
                 // The node keeps its place in the tree. Its Url and WorkPath, and those of its
                 // descendants, are rebuilt from the new name under the same parent.
                 nodeInfo.Name = NewName;
@@ -1060,8 +1049,7 @@ namespace iDAM.Tree
                 {
                     return false;
                 }
-                TreeNodeInfo treeNodeInfoParent = new TreeNodeInfo();
-                treeNodeInfoParent = (TreeNodeInfo)this.SelectedNode.Parent.Tag;
+                TreeNodeInfo treeNodeInfoParent = (TreeNodeInfo)this.SelectedNode.Parent.Tag;
                 parentUrl = treeNodeInfoParent.Url;
 
                 frmRepositoryPropertyFile frm = new frmRepositoryPropertyFile();
@@ -1142,8 +1130,7 @@ namespace iDAM.Tree
             /* 画面の表示を保管し、再表示にしたあと、最上位のノードを探索して
              * 画面の表示を表示させる
              */
-            TreeNode topNode = new TreeNode();
-            topNode = TopNode;
+            TreeNode topNode = TopNode;
 
             Dictionary<string, string> expand = new Dictionary<string, string>();
             GetRepositoryExpand(rEdit.Node, expand);
@@ -1165,8 +1152,7 @@ namespace iDAM.Tree
                 return false;
             }
 
-            TreeNodeInfo nodeInfo = new TreeNodeInfo();
-            nodeInfo = (TreeNodeInfo)this.SelectedNode.Tag;
+            TreeNodeInfo nodeInfo = (TreeNodeInfo)this.SelectedNode.Tag;
 
             if (nodeInfo.NodeType != NodeType.Repository)
             {
@@ -1209,8 +1195,7 @@ namespace iDAM.Tree
                 return "";
             }
 
-            TreeNodeInfo nodeInfo = new TreeNodeInfo();
-            nodeInfo = (TreeNodeInfo)this.SelectedNode.Tag;
+            TreeNodeInfo nodeInfo = (TreeNodeInfo)this.SelectedNode.Tag;
 
             // A URL is returned only for repository nodes in Normal mode. Every other case gives
             // an empty string.
@@ -1231,8 +1216,7 @@ namespace iDAM.Tree
                 return;
             }
 
-            TreeNodeInfo nodeInfo = new TreeNodeInfo();
-            nodeInfo = (TreeNodeInfo)node.Tag;
+            TreeNodeInfo nodeInfo = (TreeNodeInfo)node.Tag;
 
             nodeInfo.Url = ParentNodeInfo.Url;
             if (nodeInfo.Url[nodeInfo.Url.Length - 1] != '/')
@@ -1271,8 +1255,7 @@ namespace iDAM.Tree
             try
             {
                 string remain;
-                TreeNodeInfo nodeInfoParent = new TreeNodeInfo();
-                nodeInfoParent = (TreeNodeInfo)node.Tag;
+                TreeNodeInfo nodeInfoParent = (TreeNodeInfo)node.Tag;
 
                 string filter = "*.*";
 
@@ -1419,8 +1402,7 @@ namespace iDAM.Tree
         {
             if (this.SelectedNode != null)
             {
-                TreeNodeInfo nodeInfo = new TreeNodeInfo();
-                nodeInfo = (TreeNodeInfo)this.SelectedNode.Tag;
+                TreeNodeInfo nodeInfo = (TreeNodeInfo)this.SelectedNode.Tag;
                 if (nodeInfo.NodeType == NodeType.Repository)
                 {
                     if (nodeInfo.RepositoryMode == RepositoryMode.Normal)
@@ -1465,8 +1447,7 @@ namespace iDAM.Tree
                 return;
             }
 
-            TreeNodeInfo nodeInfo = new TreeNodeInfo();
-            nodeInfo = (TreeNodeInfo)this.SelectedNode.Tag;
+            TreeNodeInfo nodeInfo = (TreeNodeInfo)this.SelectedNode.Tag;
             switch (nodeInfo.NodeType)
             {
                 case NodeType.Directory:
@@ -1551,8 +1532,7 @@ namespace iDAM.Tree
             // A selected Directory gets the new root as a child. Any other node gets it as a
             // sibling, which requires a non-repository parent.
             bool bParent = true;
-            TreeNodeInfo nodeInfo = new TreeNodeInfo();
-            nodeInfo = (TreeNodeInfo)this.SelectedNode.Tag;
+            TreeNodeInfo nodeInfo = (TreeNodeInfo)this.SelectedNode.Tag;
             if (nodeInfo.NodeType == NodeType.Repository)
             {
                 MsgBox.Show(this, "データ置き場に追加ができません", "追加", MessageBoxButtons.OK, MessageBoxIcon.Warning);
@@ -1570,8 +1550,7 @@ namespace iDAM.Tree
                     return;
                 }
 
-                TreeNodeInfo nodeInfoPa = new TreeNodeInfo();
-                nodeInfoPa = (TreeNodeInfo)this.SelectedNode.Parent.Tag;
+                TreeNodeInfo nodeInfoPa = (TreeNodeInfo)this.SelectedNode.Parent.Tag;
                 if (nodeInfoPa.NodeType == NodeType.Repository)
                 {
                     MsgBox.Show(this, "データ置き場に追加ができません", "追加", MessageBoxButtons.OK, MessageBoxIcon.Warning);
@@ -1615,8 +1594,7 @@ namespace iDAM.Tree
             {
                 return;
             }
-            TreeNodeInfo nodeInfo = new TreeNodeInfo();
-            nodeInfo = (TreeNodeInfo)this.SelectedNode.Tag;
+            TreeNodeInfo nodeInfo = (TreeNodeInfo)this.SelectedNode.Tag;
             if (nodeInfo.NodeType != NodeType.Repository)
             {
                 return;
@@ -1640,7 +1618,6 @@ namespace iDAM.Tree
 
             foreach (TreeNode node in Parentnode.Nodes)
             {
-                nodeInfo = new TreeNodeInfo();
                 nodeInfo = (TreeNodeInfo)node.Tag;
                 if (nodeInfo.NodeType == NodeType.Repository)
                 {
@@ -1661,14 +1638,12 @@ namespace iDAM.Tree
         /// </summary>
         public void UpdateTreeRepositoryData()
         {
-            TreeNode topNode = new TreeNode();
-            topNode = TopNode;
+            TreeNode topNode = TopNode;
 
             TreeNodeInfo nodeInfo;
             foreach (TreeNode node in this.Nodes)
             {
                 RecursiveShowToRepository(node);
-                nodeInfo = new TreeNodeInfo();
                 nodeInfo = (TreeNodeInfo)node.Tag; 
                 if (nodeInfo.NodeType == NodeType.Repository)
                 {
@@ -1748,8 +1723,7 @@ namespace iDAM.Tree
             else
             {
                 collection = this.SelectedNode.Parent.Nodes;
-                TreeNodeInfo pa = new TreeNodeInfo();
-                pa = (TreeNodeInfo)this.SelectedNode.Parent.Tag;
+                TreeNodeInfo pa = (TreeNodeInfo)this.SelectedNode.Parent.Tag;
                 if (pa.NodeType == NodeType.ShortCut)
                 {
                     MsgBox.Show(this, "ショートカットの下に移動ができません", "移動", MessageBoxButtons.OK, MessageBoxIcon.Warning);
@@ -1777,8 +1751,7 @@ namespace iDAM.Tree
                 return;
             }
 
-            TreeNode s = new TreeNode();
-            s = this.SelectedNode;
+            TreeNode s = this.SelectedNode;
 
             int index = collection.IndexOf(s);
             if (index == 0)
@@ -1839,8 +1812,7 @@ namespace iDAM.Tree
             else
             {
                 collection = this.SelectedNode.Parent.Nodes;
-                TreeNodeInfo pa = new TreeNodeInfo();
-                pa = (TreeNodeInfo)this.SelectedNode.Parent.Tag;
+                TreeNodeInfo pa = (TreeNodeInfo)this.SelectedNode.Parent.Tag;
                 if (pa.NodeType == NodeType.ShortCut)
                 {
                     MsgBox.Show(this, "ショートカットの下に移動ができません", "移動", MessageBoxButtons.OK, MessageBoxIcon.Warning);
@@ -1866,8 +1838,7 @@ namespace iDAM.Tree
                 return;
             }
 
-            TreeNode s = new TreeNode();
-            s = this.SelectedNode;
+            TreeNode s = this.SelectedNode;
 
             int index = collection.IndexOf(s);
             // The last node cannot move down.
@@ -1946,7 +1917,6 @@ namespace iDAM.Tree
                 // Moving right appends the node to its grandparent's children, one level up. A
                 // node at the top has nowhere to go.
                 collection = this.SelectedNode.Parent.Parent.Nodes;
-                nodeInfo1 = new TreeNodeInfo();
                 nodeInfo1 = (TreeNodeInfo)this.SelectedNode.Parent.Parent.Tag;
 
                 if (nodeInfo1.NodeType == NodeType.ShortCut)
@@ -1968,8 +1938,7 @@ namespace iDAM.Tree
                     }
                 }
 
-                TreeNodeInfo pa = new TreeNodeInfo();
-                pa = (TreeNodeInfo)this.SelectedNode.Parent.Tag;
+                TreeNodeInfo pa = (TreeNodeInfo)this.SelectedNode.Parent.Tag;
                 // A node directly under a repository Root cannot leave the data store.
                 if ((pa.NodeType == NodeType.Repository) &&
                     (pa.RepositoryType == RepositoryType.Root))
@@ -1979,8 +1948,7 @@ namespace iDAM.Tree
                 }
             }
 
-            TreeNode s = new TreeNode();
-            s = this.SelectedNode;
+            TreeNode s = this.SelectedNode;
 
             s.Remove();
 
@@ -2024,8 +1992,7 @@ namespace iDAM.Tree
                 }
             }
 
-            TreeNodeInfo nodeInfo1 = new TreeNodeInfo();
-            nodeInfo1 = (TreeNodeInfo)this.SelectedNode.PrevNode.Tag;
+            TreeNodeInfo nodeInfo1 = (TreeNodeInfo)this.SelectedNode.PrevNode.Tag;
 
             if (nodeInfo1.NodeType == NodeType.ShortCut)
             {
@@ -2055,8 +2022,7 @@ namespace iDAM.Tree
 
             TreeNodeCollection collection = this.SelectedNode.PrevNode.Nodes;
 
-            TreeNode s = new TreeNode();
-            s = this.SelectedNode;
+            TreeNode s = this.SelectedNode;
 
             s.Remove();
 
