@@ -69,7 +69,7 @@ namespace iDAM
 
                 for (int i = 0; i < bytes.Length; i++)
                 {
-                    newBytes[j++] ^= (byte)bytes[i];
+                    newBytes[j++] ^= bytes[i];
 
                     if (j >= newBytes.Length)
                     {

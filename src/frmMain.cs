@@ -90,18 +90,18 @@ namespace iDAM
 
         private void Menu_Main_Click(object sender, EventArgs e)
         {
-            ToolStripMenuItem toolStripIetm = sender as ToolStripMenuItem;
+            ToolStripMenuItem toolStripItem = sender as ToolStripMenuItem;
 
-            if (toolStripIetm == null)
+            if (toolStripItem == null)
                 return;
 
-            if (toolStripIetm.Tag == null)
+            if (toolStripItem.Tag == null)
                 return;
 
             // The Tag text chosen in the designer is the key for each action. Renaming a Tag
             // without changing its case label here makes the item silently fall through to
             // default.
-            switch (((ToolStripMenuItem)sender).Tag.ToString())
+            switch (toolStripItem.Tag.ToString())
             {
                 default:
                     break;
@@ -194,12 +194,9 @@ namespace iDAM
                     break;
 
                 case "バージョン情報":
-                    // The using block disposes the dialog when it ends. The explicit Dispose
-                    // inside it is a second call on the same object.
                     using (frmAboutBox frmABout =new frmAboutBox())
                     {
                         frmABout.ShowDialog(this);
-                        frmABout.Dispose();
                     }
                     break;
                 case "ユーザー情報の作成":
@@ -439,15 +436,15 @@ namespace iDAM
 
         private void ToolBar_EditTree_Click(object sender, EventArgs e)
         {
-            ToolStripButton toolStripIetm = sender as ToolStripButton;
+            ToolStripButton toolStripItem = sender as ToolStripButton;
 
-            if (toolStripIetm == null)
+            if (toolStripItem == null)
                 return;
 
-            if (toolStripIetm.Tag == null)
+            if (toolStripItem.Tag == null)
                 return;
 
-            switch (((ToolStripButton)sender).Tag.ToString())
+            switch (toolStripItem.Tag.ToString())
             {
                 default:
                     break;
@@ -494,15 +491,15 @@ namespace iDAM
 
         private void PopupMenu_Repository_Property_Click(object sender, EventArgs e)
         {
-            ToolStripMenuItem toolStripIetm = sender as ToolStripMenuItem;
+            ToolStripMenuItem toolStripItem = sender as ToolStripMenuItem;
 
-            if (toolStripIetm == null)
+            if (toolStripItem == null)
                 return;
 
-            if (toolStripIetm.Tag == null)
+            if (toolStripItem.Tag == null)
                 return;
 
-            switch (((ToolStripMenuItem)sender).Tag.ToString())
+            switch (toolStripItem.Tag.ToString())
             {
                 default:
                     break;
@@ -520,15 +517,15 @@ namespace iDAM
         }
         private void PopupMenu_EditTree_Click(object sender, EventArgs e)
         {
-            ToolStripMenuItem toolStripIetm = sender as ToolStripMenuItem;
+            ToolStripMenuItem toolStripItem = sender as ToolStripMenuItem;
 
-            if (toolStripIetm == null)
+            if (toolStripItem == null)
                 return;
 
-            if (toolStripIetm.Tag == null)
+            if (toolStripItem.Tag == null)
                 return;
 
-            switch (((ToolStripMenuItem)sender).Tag.ToString())
+            switch (toolStripItem.Tag.ToString())
             {
                 default:
                     break;
@@ -545,15 +542,15 @@ namespace iDAM
 
         private void PopupMenu_Repository_Root_Click(object sender, EventArgs e)
         {
-            ToolStripMenuItem toolStripIetm = sender as ToolStripMenuItem;
+            ToolStripMenuItem toolStripItem = sender as ToolStripMenuItem;
 
-            if (toolStripIetm == null)
+            if (toolStripItem == null)
                 return;
 
-            if (toolStripIetm.Tag == null)
+            if (toolStripItem.Tag == null)
                 return;
 
-            switch (((ToolStripMenuItem)sender).Tag.ToString())
+            switch (toolStripItem.Tag.ToString())
             {
                 default:
                     break;
@@ -590,18 +587,18 @@ namespace iDAM
 
         private void PopupMenu_Repository_EditRoot_Click(object sender, EventArgs e)
         {
-            ToolStripMenuItem toolStripIetm = sender as ToolStripMenuItem;
+            ToolStripMenuItem toolStripItem = sender as ToolStripMenuItem;
 
-            if (toolStripIetm == null)
+            if (toolStripItem == null)
                 return;
 
-            if (toolStripIetm.Tag == null)
+            if (toolStripItem.Tag == null)
                 return;
 
             // PopupMenu_Repository_EditRoot is wired to this handler both on the strip and on each
             // item. When the strip itself raises Click, the sender is a ContextMenuStrip, so the
             // cast above yields null and the method returns early.
-            switch (((ToolStripMenuItem)sender).Tag.ToString())
+            switch (toolStripItem.Tag.ToString())
             {
                 default:
                     break;
@@ -672,15 +669,15 @@ namespace iDAM
         }
         private void PopupMenu_Repository_Edit_Click(object sender, EventArgs e)
         {
-            ToolStripMenuItem toolStripIetm = sender as ToolStripMenuItem;
+            ToolStripMenuItem toolStripItem = sender as ToolStripMenuItem;
 
-            if (toolStripIetm == null)
+            if (toolStripItem == null)
                 return;
 
-            if (toolStripIetm.Tag == null)
+            if (toolStripItem.Tag == null)
                 return;
 
-            switch (((ToolStripMenuItem)sender).Tag.ToString())
+            switch (toolStripItem.Tag.ToString())
             {
                 default:
                     break;

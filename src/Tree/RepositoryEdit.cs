@@ -1060,7 +1060,7 @@ namespace iDAM.Tree
                     List<string> ReNameDirPathList = new List<string>();
                     List<string> DelDirectoryPathList = new List<string>();
 
-                    string State, WPath, CPath, tmpState, tmpWPath, tmpCPath;
+                    string State, CPath, tmpState, tmpWPath, tmpCPath;
 
                     // Work directory -> Different state presort
                     foreach(string path in m_TreeTable.Keys)

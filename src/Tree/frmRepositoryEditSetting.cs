@@ -63,7 +63,7 @@ namespace iDAM.Tree
             i = 0;
             try
             {
-                i = Int32.Parse(cmbLogLimit.Text.ToString()); 
+                i = Int32.Parse(cmbLogLimit.Text); 
             }
             catch 
             {

@@ -313,7 +313,7 @@ namespace iDAM.Tree {
 			}
 			int limit = 0;
 			try {
-				limit = int.Parse(cmbLogLimit.Text.ToString());
+				limit = int.Parse(cmbLogLimit.Text);
 			} catch {
 				MsgBox.Show(this,
 					"表示数が不正です",
@@ -527,7 +527,7 @@ namespace iDAM.Tree {
 				string fname = FileName;
 				int limit = 0;
 				try {
-					limit = int.Parse(cmbLogLimit.Text.ToString());
+					limit = int.Parse(cmbLogLimit.Text);
 				} catch {
 					return "";
 				}
