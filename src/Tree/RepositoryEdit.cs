@@ -395,7 +395,7 @@ namespace iDAM.Tree
         {
             try
             {
-                string tmpPath;
+                string State;
 
                 if (path[path.Length - 1] != Path.DirectorySeparatorChar)
                     path += Path.DirectorySeparatorChar;
@@ -409,11 +409,11 @@ namespace iDAM.Tree
                     // read-only files.
                     if (((File.GetAttributes(fiName) & FileAttributes.ReadOnly) != FileAttributes.ReadOnly) && m_TreeTable.ContainsKey(fiName))
                     {                       
-                        tmpPath = m_TreeTable[fiName];
+                        State = m_TreeTable[fiName];
                         // Entries already deleted or renamed away are not marked a second time.
-                        if (tmpPath.CompareTo("Delete") != 0 && tmpPath.CompareTo("ReNameOld") != 0)
+                        if (State.CompareTo("Delete") != 0 && State.CompareTo("ReNameOld") != 0)
                         {
-                            if (tmpPath.CompareTo("Add") == 0)
+                            if (State.CompareTo("Add") == 0)
                                 m_TreeTable.Remove(fiName);
                             else
                                 m_TreeTable[fiName] = "Delete";
@@ -434,14 +434,14 @@ namespace iDAM.Tree
 
                         if (m_TreeTable.ContainsKey(dirPath))
                         {
-                            tmpPath = m_TreeTable[dirPath];
-                            if (tmpPath.CompareTo("Delete") != 0 && tmpPath.CompareTo("ReNameOld") != 0)
+                            State = m_TreeTable[dirPath];
+                            if (State.CompareTo("Delete") != 0 && State.CompareTo("ReNameOld") != 0)
                             {
                                 // The recursion runs before the directory's own entry is changed.
                                 if (!DeleteDirectoryRepository_Old(dirPath, false))
                                     return false;
                                                                 
-                                if (tmpPath.CompareTo("Add") == 0)
+                                if (State.CompareTo("Add") == 0)
                                     m_TreeTable.Remove(dirPath);
                                 else
                                     m_TreeTable[dirPath] = "Delete";
@@ -454,10 +454,10 @@ namespace iDAM.Tree
                 // Root is directory delete
                 if (bRoot && m_TreeTable.ContainsKey(path))
                 {                   
-                    tmpPath = m_TreeTable[path];
-                    if (tmpPath.CompareTo("Delete") != 0 && tmpPath.CompareTo("ReNameOld") != 0)
+                    State = m_TreeTable[path];
+                    if (State.CompareTo("Delete") != 0 && State.CompareTo("ReNameOld") != 0)
                     {
-                        if (tmpPath.CompareTo("Add") == 0)
+                        if (State.CompareTo("Add") == 0)
                             m_TreeTable.Remove(path);
                         else
                             m_TreeTable[path] = "Delete";
@@ -546,13 +546,10 @@ namespace iDAM.Tree
                 // When the copy fails, for example because the target exists, the table entry
                 // whose path matches the target case-insensitively is overwritten instead. No
                 // state change is recorded on this path.
-                string fname = destName;
-                string tmpStr;
                 string snameR = "";
                 foreach (string name in m_TreeTable.Keys)
                 {
-                    tmpStr = name;
-                    if (StringComparer.CurrentCultureIgnoreCase.Compare(fname, tmpStr) == 0)
+                    if (StringComparer.CurrentCultureIgnoreCase.Compare(destName, name) == 0)
                     {
                         snameR = name;
                         break;
@@ -626,8 +623,8 @@ namespace iDAM.Tree
         {          
             if (m_TreeTable.ContainsKey(fname))
             {                
-                string tmpPath = m_TreeTable[fname];
-                if (tmpPath.CompareTo("Add") == 0)
+                string State = m_TreeTable[fname];
+                if (State.CompareTo("Add") == 0)
                     m_TreeTable.Remove(fname);
                 else
                     m_TreeTable[fname] = "Delete";                                              
@@ -874,7 +871,6 @@ namespace iDAM.Tree
                                 {
                                     m_TreeTable[tmpOldName] = "ReNameOld";
                                     m_TreeTable[tmpNewName] = "ReNameFileNew___:" + tmpOldName;
-                                    tmpName = State.Substring(17);
                                     m_TreeTable.Remove(tmpName);
                                 }
                             }
@@ -1130,8 +1126,8 @@ namespace iDAM.Tree
                         // The text after the 17-character prefix is the old Work path. For
                         // example, "ReNameDirRootNew:" followed by "...\Work\old\" gives
                         // "...\Work\old\".
-                        tmpState = State.Substring(17);
-                        tmpCPath = ChangeWorkPathToCheckOutPath(tmpState);
+                        tmpWPath = State.Substring(17);
+                        tmpCPath = ChangeWorkPathToCheckOutPath(tmpWPath);
 
                         // The Work contents are copied onto the old CheckOut path first, so the
                         // svn move carries both the history and the edited content to the new
@@ -1194,7 +1190,6 @@ namespace iDAM.Tree
                     // Directory delete order 4 execute
                     foreach (string path in DelDirectoryPathList)
                     {
-                        State = m_TreeTable[path];
                         CPath = ChangeWorkPathToCheckOutPath(path);
 
                         client.Delete(CPath);

@@ -329,9 +329,9 @@ namespace iDAM.Tree
 
             if (bDeleteMessageFlg == true)
             {
-                string style = nodeInfo.Name;
-                style += " を削除しますか？";
-                if (MsgBox.Show(this, style, "削除", MessageBoxButtons.YesNo, MessageBoxIcon.Asterisk) != System.Windows.Forms.DialogResult.Yes)
+                string message = nodeInfo.Name;
+                message += " を削除しますか？";
+                if (MsgBox.Show(this, message, "削除", MessageBoxButtons.YesNo, MessageBoxIcon.Asterisk) != System.Windows.Forms.DialogResult.Yes)
                 {
                     return;
                 }

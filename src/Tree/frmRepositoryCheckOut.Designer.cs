@@ -101,8 +101,8 @@ namespace iDAM.Tree
             this.ShowInTaskbar = false;
             this.StartPosition = System.Windows.Forms.FormStartPosition.CenterParent;
             this.Text = "データ取得";
-            this.Load += new System.EventHandler(this.frmRepositoryCommit_Load);
-            this.FormClosing += new System.Windows.Forms.FormClosingEventHandler(this.frmRepositoryCommit_FormClosing);
+            this.Load += new System.EventHandler(this.frmRepositoryCheckOut_Load);
+            this.FormClosing += new System.Windows.Forms.FormClosingEventHandler(this.frmRepositoryCheckOut_FormClosing);
             ((System.ComponentModel.ISupportInitialize)(this.dgvList)).EndInit();
             this.ResumeLayout(false);
 

@@ -128,7 +128,7 @@ namespace iDAM.Tree
         /// </summary>
         /// <param name="sender"></param>
         /// <param name="e"></param>
-        private void frmRepositoryCommit_Load(object sender, EventArgs e)
+        private void frmRepositoryCheckOut_Load(object sender, EventArgs e)
         {
             //ボタンを非表示に
             btnOK.Enabled = false;
@@ -141,7 +141,7 @@ namespace iDAM.Tree
         /// </summary>
         /// <param name="sender"></param>
         /// <param name="e"></param>
-        private void frmRepositoryCommit_FormClosing(object sender, FormClosingEventArgs e)
+        private void frmRepositoryCheckOut_FormClosing(object sender, FormClosingEventArgs e)
         {
             if (m_DoWork == true)
             {
