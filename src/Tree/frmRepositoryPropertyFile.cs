@@ -245,6 +245,8 @@ namespace iDAM.Tree {
 			m_FileDiffExtensionList.Add(".cs");
 			m_FileDiffExtensionList.Add(".resx");
 			m_FileDiffExtensionList.Add(".rc");
+			// BinarySearch in InitData relies on this list staying sorted; adding an extension
+			// without re-sorting can make a listed extension test as absent.
 			m_FileDiffExtensionList.Sort();
 
 			m_FileDiffAppName = "";
@@ -256,8 +258,6 @@ namespace iDAM.Tree {
 		}
 
 		public string ParentUrl {
-			// BinarySearch in InitData relies on this list staying sorted; adding an extension
-			// without re-sorting can make a listed extension test as absent.
 			get { return m_ParentUrl; }
 			set { m_ParentUrl = value; }
 		}
@@ -337,24 +337,24 @@ namespace iDAM.Tree {
 			try {
 				dgvLog.Rows.Clear();
 
-				using (SvnClient c = new SvnClient()) {
-					SvnLogArgs l = new SvnLogArgs();
+				using (SvnClient client = new SvnClient()) {
+					SvnLogArgs logArgs = new SvnLogArgs();
 					// Log runs from head down to revision 1, so Limit keeps the newest entries and
 					// row 0 is the latest revision.
-					l.End = 1;
-					l.Limit = limit;
-					Uri ul = new Uri(Url);
-					string[] s;
-					c.Log(ul, l,
+					logArgs.End = 1;
+					logArgs.Limit = limit;
+					Uri uri = new Uri(Url);
+					string[] row;
+					client.Log(uri, logArgs,
 						delegate(object sender, SvnLogEventArgs le) {
-							s = new string[]{
+							row = new string[]{
 								le.Revision.ToString(),
 								le.Time.ToLocalTime().ToShortDateString(),
 								le.Time.ToLocalTime().ToShortTimeString(),
 								Convert.ToString(le.Author),
 								Convert.ToString(le.LogMessage)
 							};
-							dgvLog.Rows.Add(s);
+							dgvLog.Rows.Add(row);
 						}
 					);
 				}
@@ -504,14 +504,14 @@ namespace iDAM.Tree {
 		/// Writes the files of url at revision into path, without .svn folders.
 		/// </summary>
 		public static void Export(string url, string path, long revision) {
-			using (SvnClient c = new SvnClient()) {
-				SvnUriTarget t = new SvnUriTarget(new Uri(url));
-				SvnUpdateResult u;
-				c.CheckOut(t, path, out u);
+			using (SvnClient client = new SvnClient()) {
+				SvnUriTarget target = new SvnUriTarget(new Uri(url));
+				SvnUpdateResult result;
+				client.CheckOut(target, path, out result);
 				// The checkout lands on the head revision, so a merge of the range from head
 				// back to revision rolls the working copy back to the selected revision.
-				if (u.Revision != revision) {
-					c.Merge(path, t, new SvnRevisionRange(u.Revision, revision));
+				if (result.Revision != revision) {
+					client.Merge(path, target, new SvnRevisionRange(result.Revision, revision));
 				}
 				// Removes version-control metadata so only the exported files stay in path.
 				HelpLib.DeleteSVNFile(path);
@@ -531,12 +531,12 @@ namespace iDAM.Tree {
 				} catch {
 					return "";
 				}
-				using (SvnClient c = new SvnClient()) {
-					SvnLogArgs l = new SvnLogArgs();
-					l.End = 1;
-					l.Limit = limit;
-					Uri ul = new Uri(Url);
-					c.Log(ul, l,
+				using (SvnClient client = new SvnClient()) {
+					SvnLogArgs logArgs = new SvnLogArgs();
+					logArgs.End = 1;
+					logArgs.Limit = limit;
+					Uri uri = new Uri(Url);
+					client.Log(uri, logArgs,
 						delegate(object sender, SvnLogEventArgs le) {
 							// Only revisions newer than the selected one are inspected; a copy
 							// there whose target leaf matches the current name means the file had
