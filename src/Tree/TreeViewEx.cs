@@ -176,12 +176,12 @@ namespace iDAM.Tree
 
             foreach (RepositoryEdit rEdit in this.m_RepositoryEditList)
             {
-                TreeNodeInfo nodeInfo1 = (TreeNodeInfo)rEdit.Node.Tag;
+                TreeNodeInfo editNodeInfo = (TreeNodeInfo)rEdit.Node.Tag;
 
                 // An edit matches only when both Name and Url equal the root node's values. Two
                 // roots with the same name but different URLs stay distinct.
-                if ((nodeInfo.Name.CompareTo(nodeInfo1.Name) == 0) &&
-                    (nodeInfo.Url.CompareTo(nodeInfo1.Url) == 0))
+                if ((nodeInfo.Name.CompareTo(editNodeInfo.Name) == 0) &&
+                    (nodeInfo.Url.CompareTo(editNodeInfo.Url) == 0))
                 {
                     setRepositoryEdit = rEdit;
                     break;
@@ -1565,19 +1565,19 @@ namespace iDAM.Tree
 
             if (frm.ShowDialog(this) == System.Windows.Forms.DialogResult.OK)
             {
-                TreeNodeInfo nodeInfo1 = new TreeNodeInfo();
-                nodeInfo1.NodeType = NodeType.Repository;
-                nodeInfo1.RepositoryType = RepositoryType.Root;
-                nodeInfo1.Image = frm.ImageName;
-                nodeInfo1.Name = frm.RepositoryName;
-                nodeInfo1.Url = CreateRepositoryExpandTableName(frm.RepositoryPath);
+                TreeNodeInfo rootInfo = new TreeNodeInfo();
+                rootInfo.NodeType = NodeType.Repository;
+                rootInfo.RepositoryType = RepositoryType.Root;
+                rootInfo.Image = frm.ImageName;
+                rootInfo.Name = frm.RepositoryName;
+                rootInfo.Url = CreateRepositoryExpandTableName(frm.RepositoryPath);
                 if (bParent == true)
                 {
-                    this.AddSelectedNodeParent(nodeInfo1);
+                    this.AddSelectedNodeParent(rootInfo);
                 }
                 else
                 {
-                    this.AddSelectedNode(nodeInfo1);
+                    this.AddSelectedNode(rootInfo);
                 }
 
                 this.UpdateTreeRepositoryData_SelectNode();
@@ -1880,7 +1880,7 @@ namespace iDAM.Tree
             }
 
             TreeNodeCollection collection;
-            TreeNodeInfo nodeInfo1 = new TreeNodeInfo();
+            TreeNodeInfo newParentInfo = new TreeNodeInfo();
 
             if (this.SelectedNode.Parent == null)
             {
@@ -1917,14 +1917,14 @@ namespace iDAM.Tree
                 // Moving right appends the node to its grandparent's children, one level up. A
                 // node at the top has nowhere to go.
                 collection = this.SelectedNode.Parent.Parent.Nodes;
-                nodeInfo1 = (TreeNodeInfo)this.SelectedNode.Parent.Parent.Tag;
+                newParentInfo = (TreeNodeInfo)this.SelectedNode.Parent.Parent.Tag;
 
-                if (nodeInfo1.NodeType == NodeType.ShortCut)
+                if (newParentInfo.NodeType == NodeType.ShortCut)
                 {
                     MsgBox.Show(this, "ショートカットの下に移動ができません", "移動", MessageBoxButtons.OK, MessageBoxIcon.Warning);
                     return;
                 }
-                else if (nodeInfo1.NodeType == NodeType.Repository)
+                else if (newParentInfo.NodeType == NodeType.Repository)
                 {
                     if (nodeInfo.NodeType != NodeType.Repository)
                     {
@@ -1957,7 +1957,7 @@ namespace iDAM.Tree
 
             // The paths are updated after the tree move. Repository_MoveNode does nothing unless
             // both the node and its new parent are repository nodes.
-            Repository_MoveNode(nodeInfo, nodeInfo1);
+            Repository_MoveNode(nodeInfo, newParentInfo);
         }
 
         /// <summary>
@@ -1992,14 +1992,14 @@ namespace iDAM.Tree
                 }
             }
 
-            TreeNodeInfo nodeInfo1 = (TreeNodeInfo)this.SelectedNode.PrevNode.Tag;
+            TreeNodeInfo newParentInfo = (TreeNodeInfo)this.SelectedNode.PrevNode.Tag;
 
-            if (nodeInfo1.NodeType == NodeType.ShortCut)
+            if (newParentInfo.NodeType == NodeType.ShortCut)
             {
                 MsgBox.Show(this, "ショートカットの下に移動ができません", "移動", MessageBoxButtons.OK, MessageBoxIcon.Warning);
                 return;
             }
-            else if (nodeInfo1.NodeType == NodeType.Repository)
+            else if (newParentInfo.NodeType == NodeType.Repository)
             {
                 if (nodeInfo.NodeType != NodeType.Repository)
                 {
@@ -2013,7 +2013,7 @@ namespace iDAM.Tree
                 }
                 // A repository file cannot become a parent. Only folders and roots accept
                 // children.
-                if (nodeInfo1.RepositoryType == RepositoryType.File)
+                if (newParentInfo.RepositoryType == RepositoryType.File)
                 {
                     MsgBox.Show(this, "フォルダの下にしか移動ができません", "移動", MessageBoxButtons.OK, MessageBoxIcon.Warning);
                     return;
@@ -2029,7 +2029,7 @@ namespace iDAM.Tree
             collection.Add(s);
             this.SelectedNode = s;
 
-            Repository_MoveNode(nodeInfo, nodeInfo1);
+            Repository_MoveNode(nodeInfo, newParentInfo);
 
         }
     }
