@@ -218,24 +218,24 @@ namespace iDAM
             try
             {
                 //設定ファイルの作成（ルート部の作成）
-                XmlDocument m_framDocument = new XmlDocument();
+                XmlDocument xmlDocument = new XmlDocument();
 
                 //エンコーディングを指定
-                XmlDeclaration declaration = m_framDocument.CreateXmlDeclaration("1.0", "UTF-8", null);
+                XmlDeclaration declaration = xmlDocument.CreateXmlDeclaration("1.0", "UTF-8", null);
                 // The declaration says UTF-8 to match the encoding of the writer below.
-                m_framDocument.AppendChild(declaration);
+                xmlDocument.AppendChild(declaration);
 
                 //基本のルート作成
-                XmlElement Setting = m_framDocument.CreateElement("Setting");
-                m_framDocument.AppendChild(Setting);
+                XmlElement Setting = xmlDocument.CreateElement("Setting");
+                xmlDocument.AppendChild(Setting);
 
                 //作業用ディレクトリの情報
-                XmlElement WorkPath = m_framDocument.CreateElement("WorkPath");
+                XmlElement WorkPath = xmlDocument.CreateElement("WorkPath");
                 WorkPath.InnerText = this.WorkPath;
                 Setting.AppendChild(WorkPath);
 
                 //削除確認メッセージを表示するかどうか
-                XmlElement DeleteMessageFlg = m_framDocument.CreateElement("DeleteMessageFlg");
+                XmlElement DeleteMessageFlg = xmlDocument.CreateElement("DeleteMessageFlg");
                 if (this.DeleteMessageFlg == true)
                 {
                     DeleteMessageFlg.InnerText = "true";
@@ -247,22 +247,22 @@ namespace iDAM
                 Setting.AppendChild(DeleteMessageFlg);
 
                 //フォームの幅
-                XmlElement FormWidth = m_framDocument.CreateElement("FormWidth");
+                XmlElement FormWidth = xmlDocument.CreateElement("FormWidth");
                 FormWidth.InnerText = this.FormWidth.ToString();
                 Setting.AppendChild(FormWidth);
 
                 //フォームの高さ
-                XmlElement FormHeight = m_framDocument.CreateElement("FormHeight");
+                XmlElement FormHeight = xmlDocument.CreateElement("FormHeight");
                 FormHeight.InnerText = this.FormHeight.ToString();
                 Setting.AppendChild(FormHeight);
 
                 //フォームの位置X
-                XmlElement FormLocationX = m_framDocument.CreateElement("FormLocationX");
+                XmlElement FormLocationX = xmlDocument.CreateElement("FormLocationX");
                 FormLocationX.InnerText = this.FormLocationX.ToString();
                 Setting.AppendChild(FormLocationX);
 
                 //フォームの位置Y
-                XmlElement FormLocationY = m_framDocument.CreateElement("FormLocationY");
+                XmlElement FormLocationY = xmlDocument.CreateElement("FormLocationY");
                 FormLocationY.InnerText = this.FormLocationY.ToString();
                 Setting.AppendChild(FormLocationY);
 
@@ -275,7 +275,7 @@ namespace iDAM
                 writer.Formatting = Formatting.Indented;
 
                 //ファイルに書き込む
-                m_framDocument.Save(writer);
+                xmlDocument.Save(writer);
 
                 //ストリームを閉じる
                 writer.Close();

@@ -104,9 +104,9 @@ namespace iDAM.Tree
             // An empty tree is cleared without asking for confirmation.
             if (Nodes.Count != 0)
             {
-                String MassegeStr = "ツリーがクリアされます\n";
-                MassegeStr += "新規作成をしますか";
-                if (MsgBox.Show(this, MassegeStr, "新規作成",
+                String MessageStr = "ツリーがクリアされます\n";
+                MessageStr += "新規作成をしますか";
+                if (MsgBox.Show(this, MessageStr, "新規作成",
                      MessageBoxButtons.YesNo, MessageBoxIcon.Information)
                  == DialogResult.No)
                 {
@@ -525,7 +525,7 @@ namespace iDAM.Tree
                     {
                         // A matched node at the top level has no parent, so nothing is expanded
                         // for it.
-                        node.Parent.Expand(); ;
+                        node.Parent.Expand();
                     }
 
                     return;
@@ -741,7 +741,7 @@ namespace iDAM.Tree
 
                 // Text elements are walked rather than chars, so surrogate pairs and combined
                 // characters in the path are copied whole.
-                int quateCnt = 0;
+                int quoteCnt = 0;
                 StringBuilder path = new StringBuilder();
                 // Quote marks are dropped, and everything after the second quote is ignored. For
                 // example "\"C:\\app.exe\" \"%1\"" gives C:\app.exe. An unquoted command keeps the
@@ -750,11 +750,11 @@ namespace iDAM.Tree
                 {
                     if (enumerator.Current.ToString().CompareTo("\"") == 0)
                     {
-                        quateCnt++;
+                        quoteCnt++;
                     }
                     else
                     {
-                        if (quateCnt < 2)
+                        if (quoteCnt < 2)
                         {
                             path.Append(enumerator.Current);
                         }
@@ -873,8 +873,6 @@ namespace iDAM.Tree
                                         ImageName = "File";
                                     }
                                 }
-
-                                pos = ImageList.Images.IndexOfKey(ImageName);
 
                                 // Nodes without a work path use the icon associated with the
                                 // extension.
